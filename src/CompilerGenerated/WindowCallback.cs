@@ -1,0 +1,7 @@
+namespace CompilerGenerated
+{
+    using System;
+
+    [Serializable]
+    public delegate void WindowCallback();
+}
