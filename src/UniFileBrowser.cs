@@ -360,7 +360,7 @@ public class UniFileBrowser : MonoBehaviour
 		GUI.depth = guiDepth;
 		// The file window keeps focus unless a message is showing. The message is then drawn on
 		// top and acts as a modal box.
-		fileWindowRect = GUI.Window( fileWindowID, fileWindowRect, windowID => DrawFileWindow(), String.Empty );
+		fileWindowRect = GUI.Window( fileWindowID, fileWindowRect, windowID => DrawFileWindow(), windowTitle );
 		if ( !showMessageWindow ) {
 			GUI.FocusWindow( fileWindowID );
 		}
@@ -416,7 +416,7 @@ public class UniFileBrowser : MonoBehaviour
 				GUI.enabled = false;
 			}
 			if ( fileType != FileType.Folder ) {
-				GUI.TextField( new Rect( 115, 100, fileWindowRect.width - 140, 30 ), String.Empty, 60 );
+				fileName = GUI.TextField( new Rect( 115, 100, fileWindowRect.width - 140, 30 ), fileName, 60 );
 			}
 			if ( !showMessageWindow ) {
 				GUI.enabled = true;
@@ -495,6 +495,9 @@ public class UniFileBrowser : MonoBehaviour
 			}
 			else if ( fileName == String.Empty || (autoAddExtension && fileName == addedExtension ) ) {
 				GUI.enabled = false;
+			}
+			if ( GUI.Button( new Rect( fileWindowRect.width - buttonPosition.x, fileWindowRect.height - buttonPosition.y, buttonSize.x, buttonSize.y ), selectButtonText[(int)fileType] ) ) {
+				StartCoroutine ( SelectFile() );
 			}
 			if ( !showMessageWindow ) {
 				GUI.enabled = true;
@@ -891,6 +894,7 @@ public class UniFileBrowser : MonoBehaviour
 		if ( fileWindowOpen ) {
 			return;
 		}
+		isRecentFiles = false;
 		this.showFiles = showFiles;
 		fileType = FileType.Folder;
 		ShowFileWindow();
@@ -901,6 +905,7 @@ public class UniFileBrowser : MonoBehaviour
 		if ( fileWindowOpen ) {
 			return;
 		}
+		isRecentFiles = false;
 		showFiles = true;
 		fileType = FileType.Save;
 		ShowFileWindow();

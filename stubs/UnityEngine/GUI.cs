@@ -29,12 +29,13 @@ namespace UnityEngine
 	public class GUIContent
 	{
 		public String text;
-		public Texture image;
 
+		/// <summary>
+		/// The image is a blank placeholder and is not kept.
+		/// </summary>
 		public GUIContent ( String text, Texture image )
 		{
 			this.text = text;
-			this.image = image;
 		}
 	}
 
@@ -134,7 +135,8 @@ namespace UnityEngine
 
 		/// <summary>
 		/// A MouseDown inside takes the keyboard focus and one elsewhere drops it. While focused,
-		/// each KeyDown's character is appended up to maxLength.
+		/// each KeyDown's character is appended up to maxLength, and a backspace ('\b') removes
+		/// the last one.
 		/// </summary>
 		public static String TextField ( Rect position, String text, int maxLength )
 		{
@@ -142,8 +144,13 @@ namespace UnityEngine
 			if ( enabled && e.type == EventType.MouseDown ) {
 				focused = clip.Contains( e.mousePosition ) && position.Contains( e.mousePosition ) ? position : (Rect?)null;
 			}
-			else if ( enabled && e.type == EventType.KeyDown && focused.Equals( position ) && e.character != 0 && text.Length < maxLength ) {
-				text += e.character;
+			else if ( enabled && e.type == EventType.KeyDown && focused.Equals( position ) ) {
+				if ( e.character == '\b' ) {
+					text = text.Substring( 0, Math.Max( 0, text.Length - 1 ) );
+				}
+				else if ( e.character != 0 && text.Length < maxLength ) {
+					text += e.character;
+				}
 			}
 			Host.shown.Add( text );
 			return text;
