@@ -579,9 +579,10 @@ public class UniFileBrowser : MonoBehaviour
 		filePath = "";
 		for (int i = pathList.Length - 1; i >= pathEntry; i--) {
 			filePath += pathList[i].text;
-			// A Unix root element is already "/", so no separator follows it. A Windows drive such
-			// as "C:" needs one. For example, ["Docs","home","/"] with entry 1 gives "/home/".
-			if ( i < pathList.Length - 1 || windowsSystem ) {
+			// A root element that is the separator itself, such as "/", gets no second one. A
+			// Windows drive such as "C:" needs one. For example, ["Docs","home","/"] with entry 1
+			// gives "/home/".
+			if ( i < pathList.Length - 1 || pathList[i].text != pathChar.ToString() ) {
 				filePath += pathChar;
 			}
 		}
@@ -633,6 +634,8 @@ public class UniFileBrowser : MonoBehaviour
 
 	void GetCurrentFileInfo()
 	{
+		// A click carried over to the new listing is not taken as a choice.
+		StartCoroutine( WaitForFrame() );
 		dirList = new List<String>();
 		fileList = new List<String>();
 		int i;
@@ -848,13 +851,13 @@ public class UniFileBrowser : MonoBehaviour
 	public virtual void SetPath ( String thisPath )
 	{
 		filePath = thisPath;
+		if ( windowsSystem ) {
+			filePath = filePath.Replace( "/", "\\" );
+		}
 		// Every later step assumes filePath ends with a separator: file names are appended
 		// directly, and the path split drops its last element.
 		if ( !filePath.EndsWith( pathChar.ToString() ) ) {
 			filePath += pathChar;
-		}
-		if ( windowsSystem ) {
-			filePath = filePath.Replace( "/", "\\" );
 		}
 	}
 
