@@ -107,15 +107,10 @@ namespace UnityEngine
 			return enabled && Event.current.type == EventType.MouseUp && clip.Contains( mouse ) && position.Contains( mouse );
 		}
 
-		public static Rect Window ( int id, Rect clientRect, WindowFunction func, String text )
-		{
-			return Window( id, clientRect, func, text, null );
-		}
-
 		/// <summary>
 		/// Calls func at once. Each window starts enabled, whatever the caller left GUI.enabled at.
 		/// </summary>
-		public static Rect Window ( int id, Rect clientRect, WindowFunction func, String text, GUIStyle style )
+		public static Rect Window ( int id, Rect clientRect, WindowFunction func, String text, GUIStyle style = null )
 		{
 			Host.shown.Add( text );
 			bool wasEnabled = enabled;
@@ -192,7 +187,7 @@ namespace UnityEngine
 		/// <summary>
 		/// Shows the content from scrollPosition on. Scrolling is left to the caller.
 		/// </summary>
-		public static Vector2 BeginScrollView ( Vector2 scrollPosition, params GUILayoutOption[] options )
+		public static Vector2 BeginScrollView ( Vector2 scrollPosition )
 		{
 			Rect visible = GUI.clip;
 			GUI.Enter( scrollPosition, new Rect( visible.x + scrollPosition.x, visible.y + scrollPosition.y, visible.width, visible.height ) );
