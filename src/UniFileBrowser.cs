@@ -315,14 +315,20 @@ public class UniFileBrowser : MonoBehaviour
 				windowsSystem = true;
 				break;
 			case RuntimePlatform.OSXPlayer:
-				// Drops the trailing separator and then one more level, so the player opens the
-				// parent of the stored folder.
-				filePath = filePath.Substring ( 0, filePath.LastIndexOf ( pathChar ) );
+				// dataPath ends in the app's Contents folder, so a fresh start drops it and one more
+				// level, and opens the folder that holds the app.
+				if ( filePath.Length < 1 ) {
+					filePath = Application.dataPath;
+					filePath = filePath.Substring ( 0, filePath.LastIndexOf ( pathChar ) );
+				}
 				filePath = filePath.Substring ( 0, filePath.LastIndexOf ( pathChar ) ) + pathChar;
 				cmdKey1 = (int)KeyCode.LeftCommand;
 				cmdKey2 = (int)KeyCode.RightCommand;
 				break;
 			case RuntimePlatform.WindowsPlayer:
+				if ( filePath.Length < 1 ) {
+					filePath = Application.dataPath;
+				}
 				pathChar = "\\"[0];
 				filePath = filePath.Replace ( "/", "\\" );
 				filePath = filePath.Substring ( 0, filePath.LastIndexOf ( pathChar ) ) + pathChar;
@@ -655,7 +661,7 @@ public class UniFileBrowser : MonoBehaviour
 			scrollPos = Vector2.zero;
 		}
 		else {
-			if ( Application.platform == RuntimePlatform.WindowsEditor )
+			if ( Application.platform != RuntimePlatform.Android )
 			{
 				DirectoryInfo dir = new DirectoryInfo( filePath );
 				if ( !dir.Exists ) {
@@ -836,8 +842,8 @@ public class UniFileBrowser : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Goes back to the default path, shows an empty listing and then reopens. OpenFileWindow does
-	/// nothing while the window is still open.
+	/// Goes back to the default path, shows an empty listing and then lists the default path, in the
+	/// open window or by reopening it.
 	/// </summary>
 	void HandleError ( String errorMessage )
 	{
@@ -845,7 +851,12 @@ public class UniFileBrowser : MonoBehaviour
 		SetDefaultPath();
 		fileDisplayList = new GUIContent[0];
 		pathList = new GUIContent[0];
-		OpenFileWindow( filePath );
+		if ( fileWindowOpen ) {
+			GetCurrentFileInfo();
+		}
+		else {
+			OpenFileWindow( filePath );
+		}
 	}
 
 	public virtual void SetPath ( String thisPath )
@@ -1015,7 +1026,7 @@ public class UniFileBrowser : MonoBehaviour
 		if ( showMessageWindow || selectFileInProgress ) {
 			yield break;
 		}
-		if ( Application.platform == RuntimePlatform.WindowsEditor )
+		if ( Application.platform != RuntimePlatform.Android )
 		{
 			if ( selectedFileNumber >= 0 && selectedFileNumber < dirList.Count ) {
 				filePath = filePath + dirList[selectedFileNumber] + pathChar;
@@ -1025,7 +1036,7 @@ public class UniFileBrowser : MonoBehaviour
 						filePath = "/Volumes/" + dirList[selectedFileNumber] + pathChar;
 					}
 					else {
-						filePath = dirList[selectedFileNumber] + pathChar + pathChar;
+						filePath = dirList[selectedFileNumber] + pathChar;
 					}
 				}
 				GetCurrentFileInfo();
@@ -1119,7 +1130,7 @@ public class UniFileBrowser : MonoBehaviour
 	
 	protected virtual void FolderUp ()
 	{
-		if ( Application.platform == RuntimePlatform.WindowsEditor )
+		if ( Application.platform != RuntimePlatform.Android )
 		{
 			// At least two elements are needed, so going up never passes the root.
 			if ( pathList.Length > 1 ) {
@@ -1156,7 +1167,7 @@ public class UniFileBrowser : MonoBehaviour
 
 	void UpdateDirectoryLabel ()
 	{
-		if ( Application.platform == RuntimePlatform.WindowsEditor )
+		if ( Application.platform != RuntimePlatform.Android )
 		{
 			String[] folderArray;
 			String newPath = null;
@@ -1183,7 +1194,7 @@ public class UniFileBrowser : MonoBehaviour
 				}
 			}
 			// Add ellipsis
-			if ( displayPathCount < folderArray.Length - 1 ) {
+			if ( displayPathCount < folderArray.Length ) {
 				newPath = "..." + newPath;
 			}
 			else {

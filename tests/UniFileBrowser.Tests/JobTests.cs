@@ -17,6 +17,17 @@ public class JobTests : Caller
 		browser.OpenFileWindow( String.Empty );
 		Assert.Equal( new Rect( -24, 15, 682, 535 ), browser.GetFileWindowRect() );
 		Assert.Equal( "label " + Win( root + "/proj" ), Last );
+		// A Mac player starts in the folder that holds the app, then in the saved folder.
+		Application.platform = RuntimePlatform.OSXPlayer;
+		Application.dataPath = root + "/proj/App.app/Contents";
+		Host.Reset();
+		Start();
+		browser.OpenFileWindow( String.Empty );
+		browser.CloseFileWindow();
+		Start();
+		browser.OpenFileWindow( String.Empty );
+		Assert.Equal( "label " + root + "/proj", Last );
+		Assert.Contains( "|p.txt|", Shown() );
 	}
 
 	[Fact]
