@@ -305,7 +305,7 @@ public class UniFileBrowser : MonoBehaviour
 				if ( filePath.Length < 1 ) {
 					filePath = Application.dataPath;
 				}
-				pathChar = "\\"[0];
+				pathChar = '\\';
 				filePath = filePath.Replace ( "/", "\\" );
 				// dataPath ends in the Assets folder, so a fresh start opens its parent. For
 				// example "C:/Proj/Assets" becomes "C:\Proj\".
@@ -329,7 +329,7 @@ public class UniFileBrowser : MonoBehaviour
 				if ( filePath.Length < 1 ) {
 					filePath = Application.dataPath;
 				}
-				pathChar = "\\"[0];
+				pathChar = '\\';
 				filePath = filePath.Replace ( "/", "\\" );
 				filePath = filePath.Substring ( 0, filePath.LastIndexOf ( pathChar ) ) + pathChar;
 				cmdKey1 = (int)KeyCode.LeftControl;
