@@ -799,7 +799,7 @@ public class UniFileBrowser : MonoBehaviour
 					UpdateDirectoryLabel();
 				}
 			}
-			else if ( Application.platform == RuntimePlatform.Android ) {
+			else {
 				if ( currentMenuLevel == MenuLevels.Letters && lettersDisplayNames.Count > 0 ) {
 					fileDisplayList = new GUIContent[lettersDisplayNames.Count];
 					for (i = 0; i < lettersDisplayNames.Count; i++) {
@@ -1089,7 +1089,7 @@ public class UniFileBrowser : MonoBehaviour
 			}
 			selectFileInProgress = false;
 		}
-		else if ( Application.platform == RuntimePlatform.Android ) {
+		else {
 			int tempFileNumber;
 			if ( isRecentFiles ) {
 				// Copied before CloseFileWindow, which resets selectedFileNumber to -1.
@@ -1138,7 +1138,7 @@ public class UniFileBrowser : MonoBehaviour
 				UpdateDirectoryLabel();
 			}
 		}
-		else if ( Application.platform == RuntimePlatform.Android )
+		else
 		{
 			if ( currentMenuLevel == MenuLevels.Song ) {
 				currentMenuLevel = MenuLevels.Album;
@@ -1214,7 +1214,7 @@ public class UniFileBrowser : MonoBehaviour
 			}
 			objectToSendTo.SendMessage( "UpdateDirLabel", newPath );
 		}
-		else if ( Application.platform == RuntimePlatform.Android )
+		else
 		{
 			if ( currentMenuLevel == MenuLevels.Letters ) {
 				gameObject.SendMessage( "UpdateDirLabel", "Select artists by alphabetical order" );
