@@ -598,7 +598,6 @@ public class UniFileBrowser : MonoBehaviour
 
 	protected virtual void DisplayLetters ( List<String> letters )
 	{
-		lettersDisplayNames = new List<String>();
 		lettersDisplayNames = letters;
 		currentMenuLevel = MenuLevels.Letters;
 		isRecentFiles = false;
@@ -608,33 +607,27 @@ public class UniFileBrowser : MonoBehaviour
 
 	protected virtual void DisplayArtists ( List<String> artists )
 	{
-		artistsDisplayNames = new List<String>();
 		artistsDisplayNames = artists;
 	}
 
 	protected virtual void DisplayAlbums ( List<String> albums )
 	{
-		albumsDisplayNames = new List<String>();
 		albumsDisplayNames = albums;
 	}
 
 	protected virtual void DisplaySongs ( List<String>[] songs )
 	{
-		songsDisplayNames = new List<String>();
 		songsDisplayNames = songs[0];
-		songsPaths = new List<String>();
 		songsPaths = songs[1];
 	}
 
 	protected virtual void FetchRecentFilesNames ( List<String> displayNames )
 	{
-		recentFilesDisplayNames = new List<String>();
 		recentFilesDisplayNames = displayNames;
 	}
 
 	protected virtual void FetchRecentFilesInfos ( List<FileInfo> fileInfos )
 	{
-		recentFileInfos = new List<FileInfo>();
 		recentFileInfos = fileInfos;
 	}
 
@@ -996,7 +989,7 @@ public class UniFileBrowser : MonoBehaviour
 		}
 		// Keeps DeleteFile and SelectFile from running together while a prompt is waiting.
 		selectFileInProgress = true;
-		if ( File.Exists( ( filePath + fileName ) ) ) {
+		if ( File.Exists( filePath + fileName ) ) {
 			ShowConfirmMessage( "Warning", "Are you sure you want to delete \"" + fileName + "\"?", "Cancel", "Delete" );
 			// Waits frame by frame until the message window sets confirm.
 			while ( showMessageWindow ) {
@@ -1012,7 +1005,7 @@ public class UniFileBrowser : MonoBehaviour
 			yield break;
 		}
 		try {
-			File.Delete( ( filePath + fileName ) );
+			File.Delete( filePath + fileName );
 		}
 		catch ( Exception e ) {
 			ShowError( e.Message );
@@ -1055,8 +1048,7 @@ public class UniFileBrowser : MonoBehaviour
 					thisFileName += addedExtension;
 				}
 				for ( int i = 0; i < fileList.Count; i++ ) {
-					String file = fileList[i];
-					if ( file == thisFileName ) {
+					if ( fileList[i] == thisFileName ) {
 						ShowConfirmMessage( "Warning", "A file with that name already exists. " +
 				"Are you sure you want to replace it?", "Cancel", "Replace" );
 						while ( showMessageWindow ) {
@@ -1079,12 +1071,12 @@ public class UniFileBrowser : MonoBehaviour
 					objectToSendTo.SendMessage( "OpenFile", recentFileInfos[recentFileSelectedFile].FullName );
 				}
 				else {
-				  objectToSendTo.SendMessage( "OpenFile", ( filePath + thisFileName ) );
+				  objectToSendTo.SendMessage( "OpenFile", filePath + thisFileName );
 				}
 			}
 			else if ( fileType == FileType.Save ) {
 				CloseFileWindow();
-				objectToSendTo.SendMessage( "SaveFile", ( filePath + thisFileName ) );
+				objectToSendTo.SendMessage( "SaveFile", filePath + thisFileName );
 				GetCurrentFileInfo();
 			}
 			selectFileInProgress = false;
