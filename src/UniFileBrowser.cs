@@ -105,7 +105,7 @@ public class UniFileBrowser : MonoBehaviour
 	/// Row that was under a touch when it began, kept only while the touch may still count as a
 	/// tap. -1 otherwise.
 	/// </summary>
-	int selected = -1;
+	int touchedFileNumber = -1;
 	float scrollVelocity;
 	float timeTouchPhaseEnded;
 	float previousDelta;
@@ -223,7 +223,7 @@ public class UniFileBrowser : MonoBehaviour
 	{
 		// With no single touch, any fling keeps scrolling and slows down.
 		if ( Input.touchCount != 1 ) {
-			selected = -1;
+			touchedFileNumber = -1;
 			if ( scrollVelocity != 0 ) {
 				// Each frame the speed is multiplied by (1 - deltaTime). At 60 fps that loses
 				// about 1.7% per frame, and scrolling stops once the speed falls below 100 px/s.
@@ -235,25 +235,25 @@ public class UniFileBrowser : MonoBehaviour
 			}
 		}
 		else {
-			if ( selected > -1 ) {
+			if ( touchedFileNumber > -1 ) {
 				tapTimer -= Time.deltaTime;
 			}
 			Touch touch = Input.touches[0];
 			if ( touch.phase == TouchPhase.Began ) {
-				selected = selectedFileNumber;
+				touchedFileNumber = selectedFileNumber;
 				tapTimer = tapTimerStart;
 				previousDelta = 0;
 				scrollVelocity = 0;
 			}
 			else if ( touch.phase == TouchPhase.Canceled ) {
-				selected = -1;
+				touchedFileNumber = -1;
 				previousDelta = 0;
 			}
 			else if ( touch.phase == TouchPhase.Moved ) {
 				// Once tapTimer (0.1 s) has run out, movement makes the touch a drag and drops the
 				// pending tap.
 				if ( tapTimer < 0 ) {
-					selected = -1;
+					touchedFileNumber = -1;
 				}
 				previousDelta = touch.deltaPosition.y;
 				// Finger movement is scaled by 4 so a short swipe covers several rows.
@@ -263,7 +263,7 @@ public class UniFileBrowser : MonoBehaviour
 				tapTimer = tapTimerStart;
 				// Counts as a tap only if a row is still pending, the release is inside the list,
 				// and the last movement was slower than 200 px/s. Anything else becomes a fling.
-				if ( selected > -1 && selectionAreaRect.Contains ( mousePos ) && Mathf.Abs ( previousDelta / touch.deltaTime ) < 200 ) {
+				if ( touchedFileNumber > -1 && selectionAreaRect.Contains ( mousePos ) && Mathf.Abs ( previousDelta / touch.deltaTime ) < 200 ) {
 					StartCoroutine ( SelectFile() );
 				}
 				else {
@@ -434,7 +434,7 @@ public class UniFileBrowser : MonoBehaviour
 			}
 			GUILayout.BeginArea( selectionAreaRect, String.Empty, "box" );
 			scrollPos = GUILayout.BeginScrollView( scrollPos );
-			if ( selected == -1 ) {
+			if ( touchedFileNumber == -1 ) {
 				selectedFileNumber = GUILayout.SelectionGrid( selectedFileNumber, fileDisplayList, 1, scrollViewStyle, GUILayout.MaxWidth( 1600 ) );
 			}
 			else {
@@ -730,17 +730,16 @@ public class UniFileBrowser : MonoBehaviour
 									continue;
 								}
 								if ( filterFiles && filterFileExtensions.Length > 0 ) {
-									// foundOne stays true when no extension matched, and such
-									// files are skipped. File names are lowercased before the
-									// comparison.
-									bool foundOne = true;
+									// Files that match no extension are skipped. File names are
+									// lowercased before the comparison.
+									bool noExtensionMatched = true;
 									for (int j = 0; j < filterFileExtensions.Length; j++) {
 										if ( fileArray[i].Name.ToLower().EndsWith( filterFileExtensions[j] ) ) {
-											foundOne = false;
+											noExtensionMatched = false;
 											break;
 										}
 									}
-									if ( foundOne ) {
+									if ( noExtensionMatched ) {
 										continue;
 									}
 								}
