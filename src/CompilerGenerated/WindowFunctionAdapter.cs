@@ -6,7 +6,7 @@ namespace CompilerGenerated
     [Serializable]
     internal sealed class WindowFunctionAdapter
     {
-        protected WindowCallback target;
+        private WindowCallback target;
 
         public WindowFunctionAdapter(WindowCallback from)
         {
